@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.XR.WSA.Input;
-using LCVR.Base;
 
 /// <summary>
 /// Casts a ray up to 50 units along this object's forward axis. While it rests on a "NavPoint"

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.XR.WSA.Input;
-using LCVR.Base;
 
 /// <summary>
 /// Does the same gaze-drain-move cycle as RaycastToMove. It also keeps an emptied marker from
@@ -84,6 +82,7 @@ public class RaycastingManager : MonoBehaviour
         else if (lastImageElement && lastImageElement.fillAmount!=0 && !isRefillingImage)
         {
             // The isRefillingImage flag keeps this branch to one pending refill at a time.
+            isRefillingImage = true;
             StartCoroutine(RefillAmountImage(0));
         }else if (lastImageElement && lastImageElement.fillAmount == 0)
         {
