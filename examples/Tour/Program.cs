@@ -61,7 +61,7 @@ for (int f = 1; near.fillAmount > 0; f++)
         Console.WriteLine($"  {f * frameTime:F1} s: MarkerNear fill {near.fillAmount:F2}");
 }
 head.transform.rotation = Quaternion.identity;
-Console.WriteLine($"MarkerNear emptied; looking ahead again");
+Console.WriteLine("MarkerNear emptied; looking ahead again");
 int frames = 0;
 while (rig.transform.position != target || near.fillAmount < 1)
 {
