@@ -61,9 +61,11 @@ public class RaycastToMove : MonoBehaviour
 
                     endPos = objectHit.transform.position;
 
-                    // Hitting a collider without the "NavPoint" tag leaves startUnfilling
-                    // unchanged, so draining continues on the last marker.
                     startUnfilling = true;
+                }
+                else
+                {
+                    startUnfilling = false;
                 }
 
             }
@@ -110,11 +112,13 @@ public class RaycastToMove : MonoBehaviour
     {
         // Moves at speed units per second. MoveTowards never overshoots, so the loop ends exactly
         // at endPos.
+        goThere = true;
         while (GameVR.transform.position != endPos)
         {
             float step = speed * Time.deltaTime; 
             GameVR.transform.position = Vector3.MoveTowards(GameVR.transform.position, endPos, step);
             yield return null;
         }
+        goThere = false;
     }
 }

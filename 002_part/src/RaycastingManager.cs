@@ -61,6 +61,10 @@ public class RaycastingManager : MonoBehaviour
 
                     startUnfilling = true;
                 }
+                else
+                {
+                    startUnfilling = false;
+                }
 
             }
             else
@@ -142,12 +146,14 @@ public class RaycastingManager : MonoBehaviour
 
     IEnumerator MoveTowardTargetGradually()
     {
+        goThere = true;
         while (GameVR.transform.position != endPos)
         {
             float step = speed * Time.deltaTime;
             GameVR.transform.position = Vector3.MoveTowards(GameVR.transform.position, endPos, step);
             yield return null;
         }
+        goThere = false;
     }
 
     IEnumerator MoveTowards()
