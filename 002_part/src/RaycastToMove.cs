@@ -48,12 +48,12 @@ public class RaycastToMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 northDirection = raycastObject.transform.TransformDirection(Vector3.forward);
-        Debug.DrawRay(raycastObject.transform.position, northDirection * 50, Color.green);
+        Vector3 forwardDirection = raycastObject.transform.TransformDirection(Vector3.forward);
+        Debug.DrawRay(raycastObject.transform.position, forwardDirection * 50, Color.green);
 
         if (!goThere)
         {
-            if (Physics.Raycast(raycastObject.transform.position, northDirection, out objectHit, 50))
+            if (Physics.Raycast(raycastObject.transform.position, forwardDirection, out objectHit, 50))
             {
                 if (objectHit.transform.tag == "NavPoint")
                 {
@@ -101,7 +101,7 @@ public class RaycastToMove : MonoBehaviour
 
     IEnumerator RefillAmountImage()
     {
-        yield return new WaitForSeconds(1f);
+        yield return new WaitForSeconds(imageRefilWait);
         if (lastImageElement)
         {
             lastImageElement.fillAmount = 1;

@@ -46,12 +46,12 @@ public class RaycastingManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 northDirection = raycastObject.transform.TransformDirection(Vector3.forward);
-        Debug.DrawRay(raycastObject.transform.position, northDirection * 50, Color.green);
+        Vector3 forwardDirection = raycastObject.transform.TransformDirection(Vector3.forward);
+        Debug.DrawRay(raycastObject.transform.position, forwardDirection * 50, Color.green);
 
         if (!goThere)
         {
-            if (Physics.Raycast(raycastObject.transform.position, northDirection, out objectHit, 50))
+            if (Physics.Raycast(raycastObject.transform.position, forwardDirection, out objectHit, 50))
             {
                 if (objectHit.transform.tag == "NavPoint")
                 {
